@@ -63,8 +63,7 @@ public class Player : MonoBehaviour
                     button = KeyCode.Joystick3Button1;
                     break;
                 case 4:
-                    // Player 4 uses the same button as player 3.
-                    button = KeyCode.Joystick3Button1;
+                    button = KeyCode.Joystick4Button1;
                     break;
             }
             // Combo chain: first press punches, a second during Punch1 adds Punch2, a third adds

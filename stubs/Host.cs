@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum KeyCode { Escape, Joystick1Button1, Joystick2Button1, Joystick3Button1 }
+	public enum KeyCode { Escape, Joystick1Button1, Joystick2Button1, Joystick3Button1, Joystick4Button1 }
 
 	public static class Time
 	{

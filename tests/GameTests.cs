@@ -36,6 +36,16 @@ public class GameTests
 	}
 
 	[Fact]
+	public void PlayerFourPunchesWithItsOwnButton()
+	{
+		Animator animator = Scenes.Player(4, 0, 0).GetComponent<Animator>();
+		Host.Step(null, KeyCode.Joystick3Button1);
+		Assert.False(animator.GetBool("Punch1"));
+		Host.Step(null, KeyCode.Joystick4Button1);
+		Assert.True(animator.GetBool("Punch1"));
+	}
+
+	[Fact]
 	public void NoVelocWalksOneAStep()
 	{
 		Player one = Scenes.Player(1, 0, 0);
