@@ -3,10 +3,51 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Builds the level's objects and wires the scripts to them as the scene does.
+// The objects of the level on show that the host clicks and prints.
+public class Level
+{
+	public string name;
+	public GameObject menu;
+	public Player[] players;
+	public EnemyScript enemy;
+	public CameraView view;
+	public Transform scenario;
+	public DesicionScript decision;
+	public PosteScript lamp;
+}
+
+// Builds the levels' objects and wires the scripts to them as the scenes do.
 public static class Scenes
 {
 	public const float Ground = 1.19f;
+
+	// Leaves the scene on show and builds the named level: "first" is the game, any other a menu.
+	public static Level Load(string name)
+	{
+		Host.Clear();
+		Level level = new Level { name = name };
+		if (name != "first")
+		{
+			level.menu = new GameObject("Menu");
+			level.menu.AddComponent<MenuLogic>();
+			if (name != "MainMenu")
+			{
+				level.menu.AddComponent<Saia>();
+			}
+			return level;
+		}
+		Player one = Player(1, 0, 0), two = Player(2, 0, -2);
+		level.players = new[] { one, two };
+		level.enemy = Enemy(8, 0, one, two);
+		level.view = Camera(0, -10, one, two);
+		level.scenario = Object("Scenario", "Untagged", 0, 0).transform;
+		Controller(one, two);
+		Side("Side1", 20, 0, level.view.transform, level.scenario, one, two);
+		Side("Side2", 30, 22, level.view.transform, level.scenario, one, two);
+		level.decision = Decision(14, 0);
+		level.lamp = Lamp(0.5f, 2);
+		return level;
+	}
 
 	public static GameObject Object(string name, string tag, float x, float z)
 	{
