@@ -49,6 +49,7 @@ namespace UnityEngine
 		{
 			GameObject.live.Clear();
 			touching.Clear();
+			// Twice: no key is held now, nor the frame before, so the next press counts as down.
 			Input.Hold(null, new KeyCode[0]);
 			Input.Hold(null, new KeyCode[0]);
 			Application.requestedLevel = null;
