@@ -26,7 +26,7 @@ public class GameController : MonoBehaviour
 
         // Game over loads only after every player has been dead for more than 5 seconds; endTime
         // is reset each frame anyone lives.
-        if (players.ToArray().Length == deadCount)
+        if (players.Count == deadCount)
         {
             if ((Time.time - endTime) > 5)
             {
