@@ -19,14 +19,14 @@ public class CollisionGo : MonoBehaviour {
         {
             // The scripted walk stops once the camera reaches z 12.5, then the scene is moved and
             // the flag cleared so it runs only once per trigger.
-            if ((camera.position).z < 12.5)
+            if (camera.position.z < 12.5)
             {
                 foreach (GameObject player in players)
                 {
-                    player.GetComponent<CharacterController>().Move(new Vector3(0, 0, (Time.deltaTime * 10)));
+                    player.GetComponent<CharacterController>().Move(new Vector3(0, 0, Time.deltaTime * 10));
                     // This is inside the loop, so the camera advances once per player: with two
                     // players it moves 10 units per second, matching the players.
-                    camera.position += new Vector3(0, 0, (Time.deltaTime * 5));
+                    camera.position += new Vector3(0, 0, Time.deltaTime * 5);
                 }
             }
             else
