@@ -75,7 +75,7 @@ public class GameTests
 		Player one = Scenes.Player(1, 7, 0), two = Scenes.Player(2, 0, 0);
 		EnemyScript enemy = Scenes.Enemy(4, 0, one, two);
 		Host.Step();
-		Assert.Equal(4 + enemy.speed * 0.02f, enemy.transform.position.x, 4);
+		Assert.Equal(4 + enemy.speed * Time.deltaTime, enemy.transform.position.x, 4);
 		for (int i = 0; i < 60 && one.lifeBarPlayer.value == 100; i++)
 		{
 			Host.Step();
