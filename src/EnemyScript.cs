@@ -26,8 +26,8 @@ public class EnemyScript : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // Attack range is forced to at least 1.4, so the enemy never tries to close nearer than
-        // that.
+        // An attack range under 1.35 is raised to 1.4, so the enemy never tries to close nearer
+        // than 1.35.
         if (minDistanceBeforeAttack < 1.35)
         {
             minDistanceBeforeAttack = 1.4f;
