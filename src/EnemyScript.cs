@@ -38,7 +38,7 @@ public class EnemyScript : MonoBehaviour
         TempTimer = 0;
     }
 
-    // Update is called once per frame
+    // FixedUpdate is called once per physics step
     void FixedUpdate()
     {
         float distance = 0;

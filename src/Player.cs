@@ -31,7 +31,7 @@ public class Player : MonoBehaviour
         animator = this.gameObject.GetComponent<Animator>();
     }
 
-    // Update is called once per frame
+    // FixedUpdate is called once per physics step
     void FixedUpdate()
     {
         if (!animator.GetBool("Dead"))
