@@ -6,8 +6,8 @@ public class ScriptLifeBar : MonoBehaviour {
     public float life;
 	// Use this for initialization
 	void Start () {
-        // life starts from the x scale, while Hit reads and shrinks the y scale.
-        life = greenBar.localScale.x;
+        // life is the bar's y scale, the one Hit shrinks.
+        life = greenBar.localScale.y;
 	}
 	
 	// Update is called once per frame
