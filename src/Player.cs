@@ -81,7 +81,10 @@ public class Player : MonoBehaviour
                 if (animator.GetBool("Punch1") && (Time.time - tempo) >= 0.5)
                 {
                     animator.SetBool("Punch1", false);
-                    tempo = 0;
+                    if (!animator.GetBool("Punch2"))
+                    {
+                        tempo = 0;
+                    }
                 }
                 else if (Input.GetKeyDown(button) && animator.GetBool("Punch1") && !animator.GetBool("Punch2"))
                 {
@@ -96,7 +99,10 @@ public class Player : MonoBehaviour
                     {
                         animator.SetBool("Punch1", false);
                         animator.SetBool("Punch2", false);
-                        tempo = 0;
+                        if (!animator.GetBool("Kick"))
+                        {
+                            tempo = 0;
+                        }
                     }
                     else if (Input.GetKeyDown(button) && animator.GetBool("Punch1") && animator.GetBool("Punch2") && !animator.GetBool("Kick"))
                     {
